@@ -25,7 +25,7 @@ namespace Clinic.Presentation.Data
         /// The six query parameters are built from orderBy and searchTerm with ToString, so passing
         /// null for either throws before any request is sent.
         /// </summary>
-        public async Task<ServiceResult<List<GetAllCityViewDTO>>> GetAllCity(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+        public async Task<ServiceResult<List<GetAllCityViewDTO>>> GetAllCity(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
         {
             List<QueryParameter> parameters = new List<QueryParameter>();
             parameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));
@@ -42,7 +42,7 @@ namespace Clinic.Presentation.Data
             }
             return null;
         }
-        public async Task<CityDTO> Get(long id, CancellationToken cancellationToken)
+        public async Task<CityDTO> Get(long id, CancellationToken cancellationToken = default)
         {
             List<QueryParameter> parameters = new List<QueryParameter>();
             parameters.Add(new QueryParameter("id", id.ToString()));

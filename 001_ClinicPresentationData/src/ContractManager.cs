@@ -25,7 +25,7 @@ namespace Clinic.Presentation.Data
         /// ToString on orderBy and searchTerm throws on null, so callers must pass strings, empty
         /// if needed, before the query is built.
         /// </summary>
-        public async Task<ServiceResult<List<GetAllContractViewDTO>>> GetAllContracts(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+        public async Task<ServiceResult<List<GetAllContractViewDTO>>> GetAllContracts(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
         {
             List<QueryParameter> parameters = new List<QueryParameter>();
             parameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));

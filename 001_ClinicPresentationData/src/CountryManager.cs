@@ -25,7 +25,7 @@ namespace Clinic.Presentation.Data
         /// orderBy and searchTerm must not be null, since ToString is called on each of them while
         /// the query parameters are built.
         /// </summary>
-        public async Task<ServiceResult<List<GetAllCountryViewDTO>>> GetAllCountry(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+        public async Task<ServiceResult<List<GetAllCountryViewDTO>>> GetAllCountry(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
         {
             List<QueryParameter> parameters = new List<QueryParameter>();
             parameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));

@@ -24,7 +24,7 @@ namespace Clinic.Presentation.Data
         /// Calling ToString on a null orderBy or searchTerm throws, so callers must supply non-null
         /// values.
         /// </summary>
-        public async Task<ServiceResult<List<GetAllDiseaseViewDTO>>> GetAllDisease(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+        public async Task<ServiceResult<List<GetAllDiseaseViewDTO>>> GetAllDisease(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending = true, long itemToFind = 0, CancellationToken cancellationToken = default)
         {
             List<QueryParameter> parameters = new List<QueryParameter>();
             parameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));

@@ -25,7 +25,7 @@ public class DrugManager : IDrugManager
     /// ToString before any request is sent.
     /// </summary>
     public async Task<ServiceResult<List<GetAllDrugViewDTO>>> GetAllDrug(string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending,
-                            long itemToFind, CancellationToken cancellationToken)
+                            long itemToFind, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));

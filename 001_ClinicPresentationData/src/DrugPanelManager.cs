@@ -25,7 +25,7 @@ public class DrugPanelManager : IDrugPanelManager
     /// ToString.
     /// </summary>
     public async Task<ServiceResult<List<GetAllDrugPanelViewDTO>>> GetAllDrugPanel(string searchTerm, int pageNumber, int pageSize, string orderBy,
-                          bool isAssending, long itemToFind, CancellationToken cancellationToken)
+                          bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));
@@ -40,7 +40,7 @@ public class DrugPanelManager : IDrugPanelManager
         return response;
     }
 
-    public async Task<DrugPanelDTO> Get(long id, CancellationToken cancellationToken)
+    public async Task<DrugPanelDTO> Get(long id, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("id", id.ToString()));

@@ -25,7 +25,7 @@ public class PatientManager : IPatientManager
     /// null rather than throwing here. orderBy still throws if null.
     /// </summary>
     public async Task<ServiceResult<List<GetAllPatientViewDTO>>> GetAllPatient(string SearchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending,
-                              long itemToFind, CancellationToken cancellationToken)
+                              long itemToFind, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));
@@ -47,7 +47,7 @@ public class PatientManager : IPatientManager
     /// null instead of throwing.
     /// </summary>
     public async Task<ServiceResult<List<SearchPatientViewDTO>>> SearchPatient(string? SearchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending,
-                          long itemToFind, CancellationToken cancellationToken)
+                          long itemToFind, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));
@@ -63,7 +63,7 @@ public class PatientManager : IPatientManager
         return response;
     }
 
-    public async Task<PatientDTO> Get(long id, CancellationToken cancellationToken)
+    public async Task<PatientDTO> Get(long id, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("id", id.ToString()));

@@ -27,7 +27,7 @@ public class ServiceManager : IServiceManager
     /// before the request.
     /// </summary>
     public async Task<ServiceResult<List<GetAllServiceViewDTO>>> GetAllServices(string searchTerm, int pageNumber, int pageSize, string orderBy,
-                                                        bool isAssending, long itemToFind, CancellationToken cancellationToken)
+                                                        bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("PageNumber", pageNumber.ToString()));
@@ -43,7 +43,7 @@ public class ServiceManager : IServiceManager
         return response;
     }
 
-    public async Task<ServiceDTO> Get(long id, CancellationToken cancellationToken)
+    public async Task<ServiceDTO> Get(long id, CancellationToken cancellationToken = default)
     {
         var queryParameters = new List<QueryParameter>();
         queryParameters.Add(new QueryParameter("id", id.ToString()));

@@ -23,7 +23,7 @@ namespace Clinic.Presentation.Data
         /// searchTerm is accepted but is not added to the query.
         /// </summary>
         public async Task<ServiceResult<List<GetAllSpecialtyViewDTO>>> GetAllSpecialties(
-       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
         {
             // Query keys are sent exactly as written here, including "IsAssending" and "IdToFind",
             // so they must match the server's parameter names.
@@ -53,7 +53,7 @@ namespace Clinic.Presentation.Data
 
 
 
-        public async Task<SpecialtyDTO> Get(long id, CancellationToken cancellationToken)
+        public async Task<SpecialtyDTO> Get(long id, CancellationToken cancellationToken = default)
         {
             var model = new List<QueryParameter>() {
                 new QueryParameter("id" , id.ToString()) ,

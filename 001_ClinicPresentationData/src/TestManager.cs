@@ -24,7 +24,7 @@ namespace Clinic.Presentation.Data
         /// non-null, or ToString throws.
         /// </summary>
         public async Task<ServiceResult<List<GetAllTestViewDTO>>> GetAllTest(
-       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending = true, long itemToFind = 0, CancellationToken cancellationToken = default)
         {
             var model = new List<QueryParameter>() {
                     new QueryParameter("PageNumber" , pageNumber.ToString()) ,
@@ -53,7 +53,7 @@ namespace Clinic.Presentation.Data
 
 
 
-        public async Task<TestDTO> Get(long id, CancellationToken cancellationToken)
+        public async Task<TestDTO> Get(long id, CancellationToken cancellationToken = default)
         {
             var model = new List<QueryParameter>() {
                 new QueryParameter("id" , id.ToString()) ,

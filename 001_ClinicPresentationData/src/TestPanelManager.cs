@@ -26,7 +26,7 @@ namespace Clinic.Presentation.Data
         /// searchTerm and orderBy must be non-null, because ToString is called on both.
         /// </summary>
         public async Task<ServiceResult<List<GetAllTestPanelViewDTO>>> GetAllTestPanel(
-       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken)
+       string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
         {
             var model = new List<QueryParameter>() {
                     new QueryParameter("PageNumber" , pageNumber.ToString()) ,
@@ -76,11 +76,11 @@ namespace Clinic.Presentation.Data
             // keys, e.g. {"TestPanel":…,"NewDiseaseIds":[…],"DeletedDiseaseIds":[…],…}.
             object newModelView = new { TestPanel, NewDiseaseIds, DeletedDiseaseIds, NewTestIds, DeletedTestIds };
            
-            // Edit serializes modelView, with no deleted ids; any other state serializes
-            // newModelView.
+            // Edit serializes newModelView, with the deleted ids; any other state serializes
+            // modelView.
             var testPanelHttpContent = new StringContent(
               JsonConvert.SerializeObject(formState == FormState.Edit ?
-              modelView : newModelView), 
+              newModelView : modelView), 
               Encoding.UTF8, "application/json");
 
             // PUT for Edit, POST otherwise. The method choice and the body choice above both

@@ -19,7 +19,7 @@ namespace Clinic.Presentation.Data
         /// nationalCode must not be null, because ToString is called on it. Returns null if the
         /// helper returns null.
         /// </summary>
-        public async Task<ServiceResult<List<string>>> GetFilesByNationalCode(string nationalCode, CancellationToken cancellationToken)
+        public async Task<ServiceResult<List<string>>> GetFilesByNationalCode(string nationalCode, CancellationToken cancellationToken = default)
         {
 
             var model = new List<QueryParameter>() {
@@ -37,7 +37,7 @@ namespace Clinic.Presentation.Data
             return result;
         }
 
-        public async Task<string> DownloadFile(string fileName, CancellationToken cancellationToken)
+        public async Task<string> DownloadFile(string fileName, CancellationToken cancellationToken = default)
         {
 
             var model = new List<QueryParameter>() {

@@ -54,7 +54,7 @@ namespace Clinic.Presentation.Data
 
 
 
-        public async Task<VisitDTO> Get(long id, CancellationToken cancellationToken)
+        public async Task<VisitDTO> Get(long id, CancellationToken cancellationToken = default)
         {
             var model = new List<QueryParameter>() {
                 new QueryParameter("id" , id.ToString()) ,

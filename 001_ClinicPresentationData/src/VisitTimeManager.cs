@@ -33,8 +33,8 @@ namespace Clinic.Presentation.Data
             int pageSize,
             string orderBy,
             bool isAssending,
-            long itemToFind,
-            CancellationToken cancellationToken)
+            long itemToFind = 0,
+            CancellationToken cancellationToken = default)
         {
             List<QueryParameter> queryParameters = new List<QueryParameter>();
 
@@ -99,7 +99,7 @@ namespace Clinic.Presentation.Data
             string orderBy,
             bool isAssending,
             long itemToFind,
-            CancellationToken cancellationToken)
+            CancellationToken cancellationToken = default)
         {
             List<QueryParameter> queryParameters = new List<QueryParameter>();
 
@@ -149,7 +149,7 @@ namespace Clinic.Presentation.Data
         /// Returns only the payload, so any status or message in the ServiceResult is dropped.
         /// </summary>
         public async Task<VisitTimeDTO> Get(long id
-            , CancellationToken cancellationToken)
+            , CancellationToken cancellationToken = default)
         {
             List<QueryParameter> queryParameters = new();
 
@@ -167,7 +167,7 @@ namespace Clinic.Presentation.Data
         }
 
         /// <summary>
-        /// In Create state the request is sent as PUT; in any other state it is sent as POST.
+        /// In Create state the request is sent as POST; in any other state it is sent as PUT.
         /// </summary>
         public async Task<ServiceResult<IdResult>> CreateOrUpdate(VisitTimeDTO VisitTime, FormState formState,
             CancellationToken cancellationToken)
@@ -177,7 +177,7 @@ namespace Clinic.Presentation.Data
             HttpContent content = new StringContent(JsonConvert.SerializeObject(new { VisitTime }), Encoding.UTF8, "application/json");
 
             var result = await HttpRequestManager.PutPostQuery(
-                formState == FormState.Create ? RequestType.PUT : RequestType.POST
+                formState == FormState.Create ? RequestType.POST : RequestType.PUT
                 , editVisitTimeAddress
                 , content, cancellationToken);
 
