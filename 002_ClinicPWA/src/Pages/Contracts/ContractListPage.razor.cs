@@ -46,9 +46,9 @@ namespace Clinic.PWA.Pages.Contracts
                 searchTerm: searchTerm,
                 pageNumber: CurrentPage,
                 pageSize: pageSize,
-                sort: string.IsNullOrEmpty(sortBy) ? "Title" : sortBy,
-                isAssendinng: isAssendinng,
-                id: IdToFind
+                orderBy: string.IsNullOrEmpty(sortBy) ? "Title" : sortBy,
+                isAssending: isAssendinng,
+                itemToFind: IdToFind
             );
         }
 

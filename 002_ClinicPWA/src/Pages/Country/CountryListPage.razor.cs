@@ -33,9 +33,9 @@ public partial class CountryListPage : BaseListComponent<GetAllCountryViewDTO>
             searchTerm: searchTerm,
             pageNumber: CurrentPage,
             pageSize: pageSize,
-            sortBy: string.IsNullOrEmpty(sortBy) ? "Title" : sortBy,
-            sortAssendinng: isAssendinng,
-            id: IdToFind);
+            orderBy: string.IsNullOrEmpty(sortBy) ? "Title" : sortBy,
+            isAssending: isAssendinng,
+            itemToFind: IdToFind);
 
     public override void RegisterCommands()
     {

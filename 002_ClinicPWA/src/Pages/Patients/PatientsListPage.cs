@@ -56,7 +56,7 @@ namespace Clinic.PWA.Pages.Patients
             return await new PatientManager().GetAllPatient(searchTerm, CurrentPage, pageSize,
                 string.IsNullOrEmpty(sortBy) ? "AutomaticFileNumber" : sortBy,
                 isAssendinng,
-                idToFind: IdToFind);
+                itemToFind: IdToFind);
         }
 
         public override void RegisterCommands()
