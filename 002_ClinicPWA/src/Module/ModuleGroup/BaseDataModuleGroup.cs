@@ -1,7 +1,5 @@
 using Clinic.PWA.Module.ModuleCommand.BaseData;
 using Framework.Presentation.PWAComponents.Command;
-using Framework.Presentation.PWAComponents.Enums;
-using Framework.Presentation.PWA.Shared.Interface;
 using System;
 
 namespace Clinic.PWA.Module.ModuleGroup

@@ -1,7 +1,5 @@
 using Clinic.Application.DTO.Edit.BloodType;
 using Clinic.Application.DTO.View.Disease;
-using Clinic.Application.DTO.View.GoldStand;
-using Clinic.Application.DTO.View.MedicalTest;
 using Clinic.Presentation.Data;
 using Framework.Presentation.PWAComponents.Components.Detail;
 using Microsoft.AspNetCore.Components;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Clinic.Application.DTO.View.Disease;
-using Clinic.PWA.Common;
 using Framework.Common;
 using Clinic.Presentation.Data;
 using Framework.Presentation.PWAComponents.Command;

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Clinic.Presentation.Data;
 using Clinic.Application.DTO.View.DrugPanel;
-using Clinic.Presentation.Interface.Command;
 using Telerik.Blazor.Components;
 using Framework.Presentation.PWAComponents.Components;
 using Framework.Presentation.PWAComponents.Controls;

@@ -3,7 +3,6 @@ using Clinic.Application.DTO.Edit.Specialty;
 using Clinic.Application.DTO.View.Service;
 using Clinic.Application.DTO.View.Specialty;
 using Clinic.Presentation.Data;
-using FrameworkPresentation.Shared.Assemblies;
 
 using Framework.Common;
 using Framework.Presentation.PWAComponents.Command;

@@ -7,7 +7,6 @@ using Clinic.Presentation.Data;
 using Framework.Common;
 using Framework.Presentation.PWAComponents.Components;
 using Framework.Presentation.PWAComponents.Controls;
-using Framework.Presentation.PWAComponents.ToolBar;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Telerik.Blazor.Components;

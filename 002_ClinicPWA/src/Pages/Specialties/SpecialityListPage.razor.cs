@@ -2,7 +2,6 @@ using Clinic.Application.DTO.View.Specialty;
 
 using Clinic.Presentation.Data;
 
-using FrameworkPresentation.Shared.Assemblies;
 
 using Framework.Common;
 using Framework.Presentation.PWAComponents.Command;

@@ -3,7 +3,6 @@ using Framework.Presentation.PWAComponents.Components.Detail;
 using Framework.Presentation.PWAComponents.Controls;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using Microsoft.EntityFrameworkCore;
 using Telerik.Blazor.Components;
 using Telerik.SvgIcons;
 using Clinic.Application.DTO.Edit.BloodType;

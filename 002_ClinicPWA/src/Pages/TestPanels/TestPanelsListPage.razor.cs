@@ -8,7 +8,6 @@ using Framework.Presentation.PWAComponents.Components;
 using Framework.Presentation.PWAComponents.Command;
 using Telerik.Blazor;
 using Framework.Presentation.PWAComponents.Controls;
-using Framework.Presentation.PWAComponents.Models;
 using Telerik.Blazor.Components;
 
 namespace Clinic.PWA.Pages.TestPanels;

@@ -1,4 +1,3 @@
-using Clinic.Application.DTO.Filter;
 using Clinic.Application.DTO.View.VisitTime;
 using Clinic.PWA.DTO;
 using Clinic.Presentation.Data;
@@ -8,8 +7,6 @@ using FrameworkPresentation.Shared.Global;
 using Framework.Common;
 using Framework.Presentation.PWAComponents.Command;
 using Framework.Presentation.PWAComponents.Components;
-using Framework.Presentation.PWAComponents.Constants;
-using Framework.Presentation.PWAComponents.Kendo.Column.Button;
 using System.Resources;
 
 namespace Clinic.PWA.Pages.VisitTimes

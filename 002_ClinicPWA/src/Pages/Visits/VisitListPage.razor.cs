@@ -10,7 +10,6 @@ using DNTPersianUtils.Core;
 using Clinic.PWA.DTO;
 using Microsoft.AspNetCore.Components;
 using Clinic.Application.DTO.View.Visit;
-using static Clinic.Presentation.Interface.IAPI;
 using Telerik.Blazor.Components;
 using FrameworkPresentation.Shared;
 

@@ -1,6 +1,5 @@
 using Clinic.PWA.Pages.VisitTimes;
 using Framework.Presentation.PWAComponents.Command;
-using Framework.Presentation.PWAComponents.Enums;
 
 namespace Clinic.PWA.Module.ModuleCommand.BaseData
 {

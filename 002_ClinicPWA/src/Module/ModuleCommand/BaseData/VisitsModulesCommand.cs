@@ -1,6 +1,5 @@
 using Clinic.PWA.Pages.Visits;
 using Framework.Presentation.PWAComponents.Command;
-using Framework.Presentation.PWAComponents.Enums;
 using System;
 
 namespace Clinic.PWA.Module.ModuleCommand.BaseData
