@@ -13,7 +13,7 @@ public static class ClinicApiApp
     {
         var app = WebApplication.CreateBuilder(args).Build();
         var db = new ClinicData();
-        string folder = app.Configuration["TestTransferFolder"] ?? "";
+        string folder = Path.Combine(app.Environment.ContentRootPath, app.Configuration["TestTransferFolder"] ?? "");
 
         foreach (var (name, edit, view) in ClinicData.Entities)
         {

@@ -4,6 +4,7 @@ using Clinic.PWA.Module;
 using Framework.Common;
 
 var builder = WebApplication.CreateBuilder(args);
+builder.WebHost.UseStaticWebAssets();
 var module = new MainModule();
 module.RegisterServices(builder.Services);
 module.AddModuleCommands();
