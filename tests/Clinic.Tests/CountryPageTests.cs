@@ -18,6 +18,7 @@ public class CountryPageTests : PageTest
         Type(cut, "#form-Title", "Lemuria");
         Command(cut, "Save");
         Row(cut, "Lemuria").DoubleClick();
+        cut.WaitForAssertion(() => Assert.Equal("Lemuria", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Lemuria")));
     }

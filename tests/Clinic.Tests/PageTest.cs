@@ -56,6 +56,14 @@ public abstract class PageTest : BunitContext
     protected static void Type(IRenderedComponent<PageContainer> cut, string selector, string value) =>
         cut.WaitForElement(selector).Change(value);
 
+    // Waits for an element of the selector showing the text, then finds it and acts on it in one step
+    // (parts of a page that re-render on their own would otherwise leave a stale event handler).
+    protected static void On(IRenderedComponent<PageContainer> cut, string selector, string text, Action<AngleSharp.Dom.IElement> act)
+    {
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(selector), e => e.TextContent.Contains(text)), TimeSpan.FromSeconds(5));
+        cut.InvokeAsync(() => act(cut.FindAll(selector).First(e => e.TextContent.Contains(text)))).GetAwaiter().GetResult();
+    }
+
     // Waits until a row of the grid (the first grid when there are several) shows the text.
     protected static AngleSharp.Dom.IElement Row(IRenderedComponent<PageContainer> cut, string text)
     {
