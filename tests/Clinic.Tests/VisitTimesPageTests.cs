@@ -25,6 +25,11 @@ public class VisitTimesPageTests : PageTest
         var page = cut.FindComponent<VisitTimeListPage>().Instance;
         On(cut, ".day:first-child .addDayItem", "+", e => e.Click());
         SaveTimes(cut, "0511", "0541");
+        // Another "+" on that day suggests the next slot of the same length.
+        On(cut, ".day:first-child a.dayItem", "05:11 تا 05:41", e => { });
+        On(cut, ".day:first-child .addDayItem", "+", e => e.Click());
+        cut.WaitForAssertion(() => Assert.Equal(new[] { "05:41:00", "06:11:00" }, cut.FindAll(".k-window input.k-maskedtextbox").Select(i => i.GetAttribute("value"))), TimeSpan.FromSeconds(5));
+        Command(cut, "Close");
         On(cut, ".day:first-child a.dayItem", "05:11 تا 05:41", e => e.Click());
         cut.WaitForAssertion(() => Assert.Equal("05:11:00", cut.Find(".k-window input.k-maskedtextbox").GetAttribute("value")), TimeSpan.FromSeconds(5));
         SaveTimes(cut, "0612", "0642");
