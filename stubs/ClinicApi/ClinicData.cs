@@ -70,8 +70,7 @@ public class ClinicData
         return e;
     }
 
-    // Body {"<name>": dto, ...}: id 0 creates (next id), a stored id updates, an unknown id gives null.
-    // POST creates a record under the next id; PUT updates a stored one (null: unknown id).
+    // Body {"<name>": dto, ...}. POST creates a record under the next id; PUT updates a stored one (null: unknown id).
     public long? Save(string name, JObject body, bool create)
     {
         var type = Entities.First(e => e.Name == name).Edit;
