@@ -22,6 +22,10 @@ public class VisitsPageTests : PageTest
         var cut = Open("Clinic/Visits");
         On(cut, "a.dayItem", "07:13 تا 07:43", e => e.Click());
         cut.WaitForAssertion(() => Assert.Contains("۰۷:۱۳", cut.Find(".k-window").TextContent), TimeSpan.FromSeconds(5)); // the slot is loaded
+        // A code that nobody has opens no patient window and shows "-" as the file number at once.
+        On(cut, ".k-window input#SearchQuery:not([disabled])", "", e => e.Change("9999999999"));
+        On(cut, ".k-window button", "جستجو", e => e.Click());
+        cut.WaitForAssertion(() => Assert.Equal("-", cut.Find(".k-window input#SearchQuery[disabled]").GetAttribute("value")), TimeSpan.FromSeconds(5));
         On(cut, ".k-window input#SearchQuery:not([disabled])", "", e => e.Change("0090490490"));
         On(cut, ".k-window button", "جستجو", e => e.Click());
         On(cut, ".k-window tbody tr", "Hafez-904", e => e.QuerySelector("input")!.Change(true));

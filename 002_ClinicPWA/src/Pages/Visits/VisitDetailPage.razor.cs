@@ -262,6 +262,8 @@ namespace Clinic.PWA.Pages.Visits
             {
                 // With no match the file number shows "-"; the visitor fields keep what was typed.
                 automaticFileNumber = "-";
+
+                StateHasChanged();
             }
         }
 
