@@ -24,9 +24,6 @@ public partial class TelerikGrid<TItem>
     [Parameter] public string Height { get; set; }
     [Parameter] public RenderFragment GridToolBarTemplate { get; set; }
     [Parameter] public RenderFragment GridColumns { get; set; }
-    [Parameter] public string Class { get; set; }
-    [Parameter] public string Id { get; set; }
-    [Parameter(CaptureUnmatchedValues = true)] public Dictionary<string, object> AdditionalAttributes { get; set; }
 
     readonly List<ComponentBase> columns = new();
     List<TItem> loaded = new(), selected = new();

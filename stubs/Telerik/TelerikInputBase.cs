@@ -15,7 +15,6 @@ public abstract class TelerikInputBase<TValue> : ComponentBase
     [Parameter] public string Placeholder { get; set; }
     [Parameter] public string Class { get; set; }
     [Parameter] public string Id { get; set; }
-    [Parameter(CaptureUnmatchedValues = true)] public Dictionary<string, object> AdditionalAttributes { get; set; }
 
     protected async Task SetValueAsync(TValue value)
     {

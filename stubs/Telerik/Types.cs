@@ -6,7 +6,7 @@ namespace Telerik.Blazor
     public enum GridSelectionMode { None, Single, Multiple }
     public enum GridEditMode { None, Incell }
     public enum GridScrollMode { None, Scrollable }
-    public enum FormEditorType { TextBox, TextArea }
+    public enum FormEditorType { TextArea }
 }
 
 namespace Telerik.Blazor.Components
@@ -22,10 +22,6 @@ namespace Telerik.Blazor.Components
     public class GridCommandEventArgs { public object Item { get; set; } }
     public class PdfViewerDownloadEventArgs { public string FileName { get; set; } }
 }
-
-namespace Telerik.Blazor.Components.Form { internal static class FormNamespaceMarker { } }
-namespace Telerik.Blazor.Components.Grid { internal static class GridNamespaceMarker { } }
-namespace Telerik.DataSource.Extensions { internal static class ExtensionsNamespaceMarker { } }
 
 namespace Telerik.DataSource
 {

@@ -6,7 +6,7 @@ public class PatientsPageTests : PageTest
 {
     public PatientsPageTests(ApiFixture api) : base(api) { }
 
-    // The job, and the Persian birth date (issue 6): typed as 1402/05/17, saved, shown again as 1402/05/17.
+    // The job, and the Persian birth date: typed as 1402/05/17, saved, shown again as 1402/05/17.
     [Fact]
     public void New_patient_with_a_Persian_birth_date_is_saved_reopened_edited_and_deleted()
     {

@@ -31,7 +31,7 @@ public class TestPanelsPageTests : PageTest
         cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Pancreas panel")));
     }
 
-    // Issue 3: an edit that unlinks a test and a disease sends the removals, so they stay removed.
+    // An edit that unlinks a test and a disease sends the removals, so they stay removed.
     [Fact]
     public async Task Edit_that_removes_a_linked_test_and_disease_is_saved()
     {

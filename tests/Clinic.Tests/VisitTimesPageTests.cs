@@ -17,7 +17,7 @@ public class VisitTimesPageTests : PageTest
         Command(cut, "Save");
     }
 
-    // The job, and the VisitTimeManager verbs (issue 3): the new slot is POSTed once, then PUT, never duplicated.
+    // The job, and the VisitTimeManager verbs: the new slot is POSTed once, then PUT, never duplicated.
     [Fact]
     public void Plus_on_a_day_creates_a_slot_which_is_reopened_updated_and_deleted()
     {
@@ -43,7 +43,7 @@ public class VisitTimesPageTests : PageTest
         cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("a.dayItem"), a => a.TextContent.StartsWith("06:12")), TimeSpan.FromSeconds(5));
     }
 
-    // Persian dates (issue 6): a card per day of the chosen month, leap Esfand included.
+    // Persian dates: a card per day of the chosen month, leap Esfand included.
     [Fact]
     public void Day_cards_follow_the_length_of_the_Persian_month()
     {

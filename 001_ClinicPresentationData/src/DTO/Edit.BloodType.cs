@@ -1,9 +1,9 @@
 // Edit DTOs of Clinic.Application.DTO.Edit.BloodType.
-namespace Clinic.Application.DTO.Edit.BloodType;
-
 using Clinic.Application.DTO.View.Disease;
 using Clinic.Application.DTO.View.Drug;
 using Clinic.Application.DTO.View.Test;
+
+namespace Clinic.Application.DTO.Edit.BloodType;
 
 public class ContractDTO
 {

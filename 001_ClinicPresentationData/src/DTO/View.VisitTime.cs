@@ -1,7 +1,7 @@
 // View DTOs of Clinic.Application.DTO.View.VisitTime.
-namespace Clinic.Application.DTO.View.VisitTime;
-
 using Clinic.Application.DTO.View.Visit;
+
+namespace Clinic.Application.DTO.View.VisitTime;
 
 public class GetAllVisitTimeViewDTO
 {

@@ -7,10 +7,11 @@ public static class HttpRequestManager
 {
     static readonly HttpClient client = new();
 
-    /// <summary>Base address of the web API, e.g. "http://127.0.0.1:5080/"; set by the host or tests.</summary>
-    public static string BaseAddress { get; set; } = "http://127.0.0.1:5080/";
+    /// <summary>Base address of the web API; set by the host from its setting ClinicApi, and by the tests.</summary>
+    public static string BaseAddress { get; set; }
 
-    public static Task<ServiceResult<T>> Get<T>(string address, List<QueryParameter> parameters, CancellationToken cancellationToken, string x = "", bool y = true)
+    // The two trailing arguments the managers pass change nothing here.
+    public static Task<ServiceResult<T>> Get<T>(string address, List<QueryParameter> parameters, CancellationToken cancellationToken, string ignoredText = "", bool ignoredFlag = true)
         => Send<ServiceResult<T>>(new HttpRequestMessage(HttpMethod.Get, Url(address, parameters)), cancellationToken);
 
     public static Task<ServiceResult<IdResult>> PutPostQuery(RequestType type, string address, HttpContent content, CancellationToken cancellationToken)

@@ -1,7 +1,7 @@
 // Stand-in for the in-house framework: alerts, shown by the page container that listens to AlertShown.
 namespace FrameworkPresentation.Shared.Global;
 
-public enum AlertType { Info, Success, Warning, Error }
+public enum AlertType { Warning, Error }
 
 public record Alert(string Title, string Message, AlertType Type);
 

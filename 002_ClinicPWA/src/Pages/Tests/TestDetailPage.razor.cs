@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Form;
 
 namespace Clinic.PWA.Pages.Tests
 {

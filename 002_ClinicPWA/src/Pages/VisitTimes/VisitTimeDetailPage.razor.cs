@@ -11,8 +11,6 @@ using FrameworkPresentation.Shared;
 using Microsoft.AspNetCore.Components;
 using System.ComponentModel.DataAnnotations;
 using Telerik.Blazor.Components;
-using Telerik.DataSource;
-using Telerik.DataSource.Extensions;
 namespace Clinic.PWA.Pages.VisitTimes
 {
     public partial class VisitTimeDetailPage : BaseEditableDetailComponent<GetAllVisitTimeViewDTO, VisitTimeDTO>
