@@ -62,7 +62,7 @@ public static class ClinicApiApp
         app.MapGet("api/Clinic/TestTransferPanelView", (HttpRequest r) =>
         {
             string code = r.Query["nationalCode"].ToString();
-            var files = code == "" || !Directory.Exists(folder) ? new List<string>()
+            var files = !Directory.Exists(folder) ? new List<string>()
                 : Directory.GetFiles(folder).Select(f => Path.GetFileName(f)).Where(f => f.StartsWith(code, StringComparison.Ordinal)).Order().ToList();
             return Json(new ServiceResult<List<string>> { Result = files, ItemsCount = files.Count });
         });
