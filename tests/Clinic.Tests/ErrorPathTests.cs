@@ -15,9 +15,7 @@ public class ErrorPathTests : PageTest
         var cut = Open("Clinic/VisitTimes");
         var page = cut.FindComponent<VisitTimeListPage>().Instance;
         On(cut, ".day:nth-child(3) .addDayItem", "+", e => e.Click());
-        On(cut, ".k-window .k-form-field:nth-child(1) input.k-maskedtextbox", "", e => e.Change("0811"));
-        On(cut, ".k-window .k-form-field:nth-child(2) input.k-maskedtextbox", "", e => e.Change(""));
-        Command(cut, "Save");
+        VisitTimesPageTests.SaveTimes(cut, "0811", "");
         cut.WaitForElement(".page-alert", TimeSpan.FromSeconds(5));
         Assert.NotEmpty(cut.FindAll(".k-window"));
         Assert.Empty(new VisitTimeManager().GetAllVisitTime(page.SelectedYear, page.SelectedMonth, 3, 1, 1000, "Date", true).Result.Result);

@@ -10,7 +10,7 @@ public class VisitTimesPageTests : PageTest
     public VisitTimesPageTests(ApiFixture api) : base(api) { }
 
     // Types the slot's start and end ("0511" gives 05:11) into the detail's two masked boxes and saves.
-    static void SaveTimes(IRenderedComponent<PageContainer> cut, string from, string to)
+    internal static void SaveTimes(IRenderedComponent<PageContainer> cut, string from, string to)
     {
         On(cut, ".k-window .k-form-field:nth-child(1) input.k-maskedtextbox", "", e => e.Change(from));
         On(cut, ".k-window .k-form-field:nth-child(2) input.k-maskedtextbox", "", e => e.Change(to));
