@@ -31,7 +31,7 @@ public class CityPageTests : PageTest
         Row(cut, "Provo").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Provo", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Provo")));
+        NoRow(cut, "Provo");
     }
 
     // Chooses the country in the detail's drop-down.

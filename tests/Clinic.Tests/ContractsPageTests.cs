@@ -35,6 +35,6 @@ public class ContractsPageTests : PageTest
         Row(cut, "Insurer-903").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Insurer-903", cut.Find("#form-Title").GetAttribute("value")), TimeSpan.FromSeconds(5));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Insurer-903")), TimeSpan.FromSeconds(5));
+        NoRow(cut, "Insurer-903");
     }
 }

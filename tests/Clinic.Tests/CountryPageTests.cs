@@ -20,6 +20,6 @@ public class CountryPageTests : PageTest
         Row(cut, "Lemuria").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Lemuria", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Lemuria")));
+        NoRow(cut, "Lemuria");
     }
 }

@@ -20,6 +20,6 @@ public class DiseasesPageTests : PageTest
         Row(cut, "Rickets").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Rickets", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Rickets")));
+        NoRow(cut, "Rickets");
     }
 }

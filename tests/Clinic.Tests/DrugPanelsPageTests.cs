@@ -26,7 +26,7 @@ public class DrugPanelsPageTests : PageTest
         cut.WaitForAssertion(() => Assert.Contains("Metformin", cut.Find(".detail-window .k-tabstrip").TextContent));
         Assert.Contains("Gout", cut.Find(".detail-window .k-tabstrip").TextContent);
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Diabetes panel")));
+        NoRow(cut, "Diabetes panel");
     }
 
     // Opens a picker window with the toolbar button, checks the title's row, confirms.

@@ -25,7 +25,7 @@ public class DrugsPageTests : PageTest
         Row(cut, "Heparin").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Heparin", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Heparin")));
+        NoRow(cut, "Heparin");
     }
 
     // The list grid's search text, sort column and page reach the manager.

@@ -70,4 +70,8 @@ public abstract class PageTest : BunitContext
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tbody tr"), r => r.TextContent.Contains(text)), TimeSpan.FromSeconds(5));
         return cut.FindAll("tbody tr").First(r => r.TextContent.Contains(text));
     }
+
+    // Waits until no row of the grid shows the text.
+    protected static void NoRow(IRenderedComponent<PageContainer> cut, string text) =>
+        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains(text)), TimeSpan.FromSeconds(5));
 }

@@ -24,6 +24,6 @@ public class PatientsPageTests : PageTest
         Row(cut, "Etesami-B").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("1402/05/17", cut.Find("input.k-maskedtextbox").GetAttribute("value")), TimeSpan.FromSeconds(5));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Parvin-902")), TimeSpan.FromSeconds(5));
+        NoRow(cut, "Parvin-902");
     }
 }

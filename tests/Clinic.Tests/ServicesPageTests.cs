@@ -22,6 +22,6 @@ public class ServicesPageTests : PageTest
         Row(cut, "Radiology-901").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("SV-901", cut.Find("#form-Code").GetAttribute("value")), TimeSpan.FromSeconds(5));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Radiology-901")), TimeSpan.FromSeconds(5));
+        NoRow(cut, "Radiology-901");
     }
 }

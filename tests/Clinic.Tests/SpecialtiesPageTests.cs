@@ -21,6 +21,6 @@ public class SpecialtiesPageTests : PageTest
         Row(cut, "Urology").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Urology", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Urology")));
+        NoRow(cut, "Urology");
     }
 }

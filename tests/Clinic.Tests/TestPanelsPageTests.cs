@@ -28,7 +28,7 @@ public class TestPanelsPageTests : PageTest
         cut.WaitForAssertion(() => Assert.Contains("Lipase", Links(cut)));
         Assert.Contains("Pancreatitis", Links(cut));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Pancreas panel")));
+        NoRow(cut, "Pancreas panel");
     }
 
     // An edit that unlinks a test and a disease sends the removals, so they stay removed.

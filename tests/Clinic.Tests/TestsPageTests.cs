@@ -22,6 +22,6 @@ public class TestsPageTests : PageTest
         Row(cut, "Transferrin").DoubleClick();
         cut.WaitForAssertion(() => Assert.Equal("Transferrin", cut.Find("#form-Title").GetAttribute("value")));
         Command(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Transferrin")));
+        NoRow(cut, "Transferrin");
     }
 }
