@@ -19,8 +19,7 @@ namespace Clinic.Presentation.Data
         private const string viewServiceAddress = "api/Clinic/SpecialtyView";
 
         /// <summary>
-        /// orderBy must not be null, because ToString on it throws before any request is made.
-        /// searchTerm is accepted but is not added to the query.
+        /// orderBy and searchTerm must not be null, because ToString on them throws before any request is made.
         /// </summary>
         public async Task<ServiceResult<List<GetAllSpecialtyViewDTO>>> GetAllSpecialties(
        string searchTerm, int pageNumber, int pageSize, string orderBy, bool isAssending, long itemToFind, CancellationToken cancellationToken = default)
@@ -33,6 +32,7 @@ namespace Clinic.Presentation.Data
                     new QueryParameter("OrderBy" , orderBy.ToString()),
                     new QueryParameter("IsAssending" , isAssending.ToString()),
                     new QueryParameter("IdToFind" ,itemToFind.ToString()),
+                    new QueryParameter("searchTerm" ,searchTerm.ToString()),
 
             };
 

@@ -1,4 +1,5 @@
 using Bunit;
+using Clinic.Presentation.Data;
 
 namespace Clinic.Tests;
 
@@ -15,6 +16,8 @@ public class SpecialtiesPageTests : PageTest
         Type(cut, "textarea#pass", "Kidneys");
         Command(cut, "Save");
         Row(cut, "Nephrology").DoubleClick();
+        // The manager sends the search term: a term no specialty holds finds none.
+        Assert.Empty(new SpecialtyManager().GetAllSpecialties("Cardio", 1, 100, "Title", true, 0).Result.Result);
         cut.WaitForAssertion(() => Assert.Equal("Kidneys", cut.Find("textarea#pass").GetAttribute("value")));
         Type(cut, "#form-Title", "Urology");
         Command(cut, "Save");
