@@ -80,14 +80,14 @@ public class ContractDetailPage : Framework.Presentation.PWAComponents.Component
         }
 
         await (new Clinic.Presentation.Data.ContractManager()).CreateOrUpdate(this.CurrentEntity, FormState, cancellationToken);
-        return base.SaveData(cancellationToken);
+        return await base.SaveData(cancellationToken);
     }
 
     public override async Task<object> DeleteData(CancellationToken cancellationToken)
     {
         await (new Clinic.Presentation.Data.ContractManager()).Delete(CurrentEntity.Id, cancellationToken);
 
-        return base.DeleteData(cancellationToken);
+        return await base.DeleteData(cancellationToken);
     }
 
     public override void RegisterCommands()

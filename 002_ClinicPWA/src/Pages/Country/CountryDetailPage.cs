@@ -67,9 +67,7 @@ namespace Clinic.PWA.Pages.Country
 			// creating and updating.
 			await new CountryManager().CreateOrUpdate(this.CurrentEntity, FormState, cancellationToken);
 
-			// The base result is returned without awaiting, so the object returned is that Task
-			// itself, not its result.
-			return base.SaveData(cancellationToken);
+			return await base.SaveData(cancellationToken);
 		}
 		#endregion
 
@@ -79,7 +77,7 @@ namespace Clinic.PWA.Pages.Country
 			// Deletes by the current entity's Id. A null CurrentEntity throws here before anything
 			// is sent.
 			await new CountryManager().Delete(this.CurrentEntity.Id, cancellationToken);
-			return base.DeleteData(cancellationToken);
+			return await base.DeleteData(cancellationToken);
 		}
 		#endregion
 

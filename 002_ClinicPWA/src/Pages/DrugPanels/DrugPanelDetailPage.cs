@@ -213,14 +213,14 @@ namespace Clinic.PWA.Pages.DrugPanels
             // creating a panel and editing one.
             await manager.CreateOrUpdate(CurrentEntity, NewDiseaseIds, NewDrugIds, RemoveDiseaseIds, RemoveDrugIds, FormState, cancellationToken);
 
-            return base.SaveData(cancellationToken);
+            return await base.SaveData(cancellationToken);
         }
 
         public override async Task<object> DeleteData(CancellationToken cancellationToken)
         {
             // The panel is deleted on the server by its Id before the base delete step runs.
             await new DrugPanelManager().Delete(CurrentEntity.Id, cancellationToken);
-            return base.DeleteData(cancellationToken);
+            return await base.DeleteData(cancellationToken);
         }
         #endregion
 

@@ -57,9 +57,7 @@ namespace Clinic.PWA.Pages.Drugs
             // FormState is passed along so the manager can decide between create and update.
             await new DrugManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
 
-            // The base Task is returned unawaited, so the caller receives that Task object as the
-            // result.
-            return base.SaveData(cancellationToken);
+            return await base.SaveData(cancellationToken);
         }
 
         public override async Task<object> DeleteData(CancellationToken cancellationToken)
@@ -67,7 +65,7 @@ namespace Clinic.PWA.Pages.Drugs
             // Deletes by the Id of the entity currently bound to the form.
             await new DrugManager().Delete(CurrentEntity.Id, cancellationToken);
 
-            return base.DeleteData(cancellationToken);
+            return await base.DeleteData(cancellationToken);
         }
 
         public override void RegisterCommands()

@@ -88,15 +88,13 @@ public partial class PatientDetailPage : BaseEditableDetailComponent<GetAllPatie
             CurrentEntity.BirthDate = PersianDateTimeUtils.ToGregorianDateTime(BirthDate, false);
         }
         await new PatientManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
-        // SaveData is passed back without being awaited, so the caller gets the pending base task
-        // rather than its result.
-        return base.SaveData(cancellationToken);
+        return await base.SaveData(cancellationToken);
     }
 
     public override async Task<object> DeleteData(CancellationToken cancellationToken)
     {
         await new PatientManager().Delete(CurrentEntity.Id, cancellationToken);
-        return base.DeleteData(cancellationToken);
+        return await base.DeleteData(cancellationToken);
     }
     public override void RegisterCommands()
     {

@@ -56,15 +56,14 @@ public partial class SpecialityDetailPage : BaseEditableDetailComponent<GetAllSp
     public override async Task<object> SaveData(CancellationToken cancellationToken)
     {
         await new SpecialtyManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
-        // The base result is returned as a Task object without being awaited.
-        return base.SaveData(cancellationToken);
+        return await base.SaveData(cancellationToken);
     }
 
     public override async Task<object> DeleteData(CancellationToken cancellationToken)
     {
         // Deletes by CurrentEntity.Id, so the entity must have been loaded or saved first.
         await new SpecialtyManager().Delete(CurrentEntity.Id, cancellationToken);
-        return base.DeleteData(cancellationToken);
+        return await base.DeleteData(cancellationToken);
     }
 
     #endregion

@@ -55,13 +55,13 @@ namespace Clinic.PWA.Pages.Tests
         {
             await new TestManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
 
-            return base.SaveData(cancellationToken);
+            return await base.SaveData(cancellationToken);
         }
 
         public async override Task<object> DeleteData(CancellationToken cancellationToken)
         {
             await new TestManager().Delete(CurrentEntity.Id, cancellationToken);
-            return base.DeleteData(cancellationToken);
+            return await base.DeleteData(cancellationToken);
         }
         public override void RegisterCommands()
         {

@@ -107,13 +107,13 @@ namespace Clinic.PWA.Pages.VisitTimes
             CurrentEntity.TimeEnd = new TimeSpan(timeTo.Hours, timeTo.Minutes, 0);
 
             await new VisitTimeManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
-            return base.SaveData(cancellationToken);
+            return await base.SaveData(cancellationToken);
         }
 
         public override async Task<object> DeleteData(CancellationToken cancellationToken)
         {
             await new VisitTimeManager().Delete(CurrentEntity.Id, cancellationToken);
-            return base.DeleteData(cancellationToken);
+            return await base.DeleteData(cancellationToken);
         }
 
         public override void RegisterCommands()

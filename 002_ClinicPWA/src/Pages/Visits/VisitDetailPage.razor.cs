@@ -237,7 +237,7 @@ namespace Clinic.PWA.Pages.Visits
 
             await new  VisitManager().Delete(visitId, cancellationToken);
             
-            return base.DeleteData(cancellationToken);
+            return await base.DeleteData(cancellationToken);
         }
 
         public override void RegisterCommands()
