@@ -2,6 +2,7 @@ using Bunit;
 using Clinic.Application.DTO.Edit.BloodType;
 using Clinic.Application.DTO.Edit.Patient;
 using Clinic.Presentation.Data;
+using Clinic.PWA.Module;
 using FrameworkPresentation.Shared;
 
 namespace Clinic.Tests;
@@ -19,6 +20,11 @@ public class VisitsPageTests : PageTest
         var slot = new VisitTimeDTO { Date = pc.ToDateTime(year, month, 2, 0, 0, 0, 0), Year = year, Month = month, Day = 2, TimeStart = new(7, 13, 0), TimeEnd = new(7, 43, 0) };
         slot.Id = new VisitTimeManager().CreateOrUpdate(slot, FormState.Create, default).Result.Result.Id;
         var patient = new PatientManager().CreateOrUpdate(new PatientDTO { FirstName = "Hafez-904", LastName = "Shirazi", NationalCode = "0090490490" }, FormState.Create, default).Result.Result.Id;
+        // The appointments entry has a menu id of its own (the work calendar's differs).
+        var module = new MainModule();
+        module.AddModuleCommands();
+        var ids = module.Groups.SelectMany(g => g.Commands).Select(c => c.ID).ToList();
+        Assert.Equal(ids.Count, ids.Distinct().Count());
         var cut = Open("Clinic/Visits");
         On(cut, "a.dayItem", "07:13 تا 07:43", e => e.Click());
         cut.WaitForAssertion(() => Assert.Contains("۰۷:۱۳", cut.Find(".k-window").TextContent), TimeSpan.FromSeconds(5)); // the slot is loaded

@@ -135,9 +135,11 @@ public class ContractDetailPage : Framework.Presentation.PWAComponents.Component
             {
                 foreach (var item in this.OldContractServices)
                 {
-                    // Matches by ServiceId, so each stored contract service has to correspond to a
-                    // service in the list returned above.
+                    // Matches by ServiceId; a stored contract service whose service is not in the
+                    // list returned above has no row to fill and is skipped.
                     var service = CustomContractServiceList.FirstOrDefault(c => c.ServiceId == item.ServiceId);
+                    if (service == null)
+                        continue;
                     service.ApprovedPrice = item.ApprovedPrice;
                     service.PatientPercentage = item.PatientPercentage;
                     service.ContractPercentage = item.ContractPercentage;

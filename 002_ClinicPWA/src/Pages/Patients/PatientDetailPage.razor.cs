@@ -79,13 +79,16 @@ public partial class PatientDetailPage : BaseEditableDetailComponent<GetAllPatie
 
     public override async Task<object> SaveData(CancellationToken cancellationToken)
     {
-        // An empty birth date field leaves any existing BirthDate on the entity unchanged;
-        // clearing the field does not clear the stored date.
+        // An empty birth date field clears BirthDate, so clearing the field clears the stored date.
         if (!string.IsNullOrEmpty(BirthDate))
         {
             // The masked box yields text like 1402/05/17 with its slashes, which is turned back
             // into a Gregorian DateTime before saving.
             CurrentEntity.BirthDate = PersianDateTimeUtils.ToGregorianDateTime(BirthDate, false);
+        }
+        else
+        {
+            CurrentEntity.BirthDate = null;
         }
         await new PatientManager().CreateOrUpdate(CurrentEntity, FormState, cancellationToken);
         return await base.SaveData(cancellationToken);

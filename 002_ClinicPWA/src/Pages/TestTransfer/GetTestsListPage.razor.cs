@@ -157,6 +157,10 @@ public partial class GetTestsListPage : BaseListComponent<Files>
             selectVisitVisible = true;
             this.StateHasChanged();
         }
+        catch (Exception)
+        {
+            // A failed download or malformed base64 text leaves the window hidden.
+        }
         finally
         {
             this.CloseOverlay();

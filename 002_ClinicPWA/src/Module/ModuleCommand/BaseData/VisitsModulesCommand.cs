@@ -15,7 +15,7 @@ namespace Clinic.PWA.Module.ModuleCommand.BaseData
         public VisitsModulesCommand()
         {
             Caption = "نوبت دهی";
-            ID = new Guid("{3D546766-D9D5-4511-9968-BF5B2F1F8A60}");
+            ID = new Guid("{F8A2DC69-9599-4606-9956-662523C000BE}");
         }
         #endregion Ctors
 
