@@ -45,17 +45,25 @@ namespace Clinic.PWA.Pages.VisitTimes
         public override async void CreateEmptyNewEntity(bool setDefaultData = true)
         {
             CurrentEntity = new VisitTimeDTO();
-            await Task.Run(GetDayItems);
-            // With no slots on the day, both time boxes keep whatever they held before.
-            if (allData.Count > 0)
+            // Nothing awaits this method, so a failed lookup is caught here and leaves both time
+            // boxes as BindBaseData set them.
+            try
             {
+                await Task.Run(GetDayItems);
+                // With no slots on the day, both time boxes keep whatever they held before.
+                if (allData.Count > 0)
+                {
 
-                var firstItem = allData.First();
-                DateTime date = new DateTime(ParentDayObject.Year, ParentDayObject.Month, ParentDayObject.Day);
-                selectedTimeFromS = firstItem.TimeEnd.ToString();
-                // End suggestion = latest TimeEnd plus the length of that latest slot; e.g. last
-                // slot 09:00–09:30 gives 09:30–10:00 as the new range.
-                selectedTimeToS = (allData.Max(c => c.TimeEnd).Value + (firstItem.TimeEnd.Value - firstItem.TimeStart.Value)).ToString();
+                    var firstItem = allData.First();
+                    DateTime date = new DateTime(ParentDayObject.Year, ParentDayObject.Month, ParentDayObject.Day);
+                    selectedTimeFromS = firstItem.TimeEnd.ToString();
+                    // End suggestion = latest TimeEnd plus the length of that latest slot; e.g. last
+                    // slot 09:00–09:30 gives 09:30–10:00 as the new range.
+                    selectedTimeToS = (allData.Max(c => c.TimeEnd).Value + (firstItem.TimeEnd.Value - firstItem.TimeStart.Value)).ToString();
+                }
+            }
+            catch (Exception)
+            {
             }
             base.CreateEmptyNewEntity(setDefaultData);
         }

@@ -57,9 +57,11 @@ namespace Clinic.PWA.Pages.VisitTimes
         }
         public override async Task<ServiceResult<List<GetAllVisitTimeViewDTO>>> GetData(string searchTerm, int pageNumber, int pageSize, string sortBy, bool isAssendinng, CancellationToken cancellationToken)
         {
-            // Sorts by Date when no sort column is given. The result also feeds the day cards.
+            // Sorts by Date when no sort column is given. The result also feeds the day cards when
+            // the page holds the whole month; a part of it would hide the other slots.
             var result = await new VisitTimeManager().GetAllVisitTime(SelectedYear, SelectedMonth, null, CurrentPage, pageSize, string.IsNullOrEmpty(sortBy) ? "Date" : sortBy, isAssendinng, IdToFind, default);
-            allData = result.Result;
+            if (result.Result.Count == result.ItemsCount)
+                allData = result.Result;
 
             return result;
         }
