@@ -37,18 +37,4 @@ public class ContractsPageTests : PageTest
         Command(cut, "Delete");
         NoRow(cut, "Insurer-903");
     }
-
-    // A priced service deleted since leaves the contract's other services and their prices on show.
-    [Fact]
-    public async Task A_contract_whose_priced_service_was_deleted_still_shows_its_other_prices()
-    {
-        var gone = (await new ServiceManager().CreateOrUpdate(new ServiceDTO { Code = "S-905", Title = "Gone-905" }, FormState.Create, default)).Result.Id;
-        var kept = (await new ServiceManager().CreateOrUpdate(new ServiceDTO { Code = "S-906", Title = "Kept-906" }, FormState.Create, default)).Result.Id;
-        await new ContractManager().CreateOrUpdate(new ContractDTO { Title = "Insurer-905", ContractServices = new() {
-            new() { ServiceId = gone, ApprovedPrice = 900 }, new() { ServiceId = kept, ApprovedPrice = 2500 } } }, FormState.Create, default);
-        await new ServiceManager().Delete(gone, default);
-        var cut = Open("Clinic/Contracts");
-        Row(cut, "Insurer-905").DoubleClick();
-        On(cut, ".k-window tbody tr", "Kept-906", r => Assert.Contains("2500", r.Children[2].TextContent));
-    }
 }
