@@ -41,11 +41,17 @@ public abstract class PageTest : BunitContext
 
     protected ApiFixture Api { get; }
 
-    protected IRenderedComponent<PageContainer> Open(string url)
+    // The module's menu entries, as the host lists them.
+    protected static List<Framework.Presentation.PWAComponents.Command.BaseModuleCommand> MenuCommands()
     {
         var module = new MainModule();
         module.AddModuleCommands();
-        var command = module.Groups.SelectMany(g => g.Commands).Single(c => c.URL == url);
+        return module.Groups.SelectMany(g => g.Commands).ToList();
+    }
+
+    protected IRenderedComponent<PageContainer> Open(string url)
+    {
+        var command = MenuCommands().Single(c => c.URL == url);
         return Render<PageContainer>(p => p.Add(c => c.ComponentType, command.Type));
     }
 

@@ -2,7 +2,6 @@ using Bunit;
 using Clinic.Application.DTO.Edit.BloodType;
 using Clinic.Application.DTO.Edit.Patient;
 using Clinic.Presentation.Data;
-using Clinic.PWA.Module;
 using FrameworkPresentation.Shared;
 
 namespace Clinic.Tests;
@@ -21,9 +20,7 @@ public class VisitsPageTests : PageTest
         slot.Id = new VisitTimeManager().CreateOrUpdate(slot, FormState.Create, default).Result.Result.Id;
         var patient = new PatientManager().CreateOrUpdate(new PatientDTO { FirstName = "Hafez-904", LastName = "Shirazi", NationalCode = "0090490490" }, FormState.Create, default).Result.Result.Id;
         // The appointments entry has a menu id of its own (the work calendar's differs).
-        var module = new MainModule();
-        module.AddModuleCommands();
-        var ids = module.Groups.SelectMany(g => g.Commands).Select(c => c.ID).ToList();
+        var ids = MenuCommands().Select(c => c.ID).ToList();
         Assert.Equal(ids.Count, ids.Distinct().Count());
         var cut = Open("Clinic/Visits");
         On(cut, "a.dayItem", "07:13 تا 07:43", e => e.Click());
