@@ -15,8 +15,8 @@ namespace Clinic.Presentation.Data
     {
 
 
-        private const string editServiceAddress = "api/Clinic/Specialty";
-        private const string viewServiceAddress = "api/Clinic/SpecialtyView";
+        private const string editSpecialtyAddress = "api/Clinic/Specialty";
+        private const string viewSpecialtyAddress = "api/Clinic/SpecialtyView";
 
         /// <summary>
         /// orderBy and searchTerm must not be null, because ToString on them throws before any request is made.
@@ -38,7 +38,7 @@ namespace Clinic.Presentation.Data
 
             // Returns null when the request helper returns null; otherwise it returns the
             // ServiceResult unchanged.
-            var result = await HttpRequestManager.Get<List<GetAllSpecialtyViewDTO>>(viewServiceAddress, model, cancellationToken, String.Empty, false);
+            var result = await HttpRequestManager.Get<List<GetAllSpecialtyViewDTO>>(viewSpecialtyAddress, model, cancellationToken, String.Empty, false);
 
             if (result == null)
             {
@@ -62,7 +62,7 @@ namespace Clinic.Presentation.Data
 
             // Returns only the payload from the ServiceResult, so any status or message is
             // dropped.
-            var result = await HttpRequestManager.Get<SpecialtyDTO>(editServiceAddress, model, cancellationToken, String.Empty, false);
+            var result = await HttpRequestManager.Get<SpecialtyDTO>(editSpecialtyAddress, model, cancellationToken, String.Empty, false);
 
             return result.Result;
         }
@@ -82,7 +82,7 @@ namespace Clinic.Presentation.Data
               System.Text.Encoding.UTF8, "application/json");
 
             // Edit sends a PUT; every other form state sends a POST to the same address.
-            var result = await HttpRequestManager.PutPostQuery(formState == FormState.Edit ? RequestType.Put : RequestType.Post, editServiceAddress, stringContent, cancellationToken);
+            var result = await HttpRequestManager.PutPostQuery(formState == FormState.Edit ? RequestType.Put : RequestType.Post, editSpecialtyAddress, stringContent, cancellationToken);
 
             return result;
 
@@ -98,7 +98,7 @@ namespace Clinic.Presentation.Data
 
             };
 
-            var result = await HttpRequestManager.Delete(editServiceAddress, model, cancellationToken);
+            var result = await HttpRequestManager.Delete(editSpecialtyAddress, model, cancellationToken);
 
 
             return result;

@@ -12,8 +12,8 @@ namespace Clinic.Presentation.Data
     {
 
 
-        private const string editCityAddress = "api/Clinic/TestTransferPanel";
-        private const string viewCityAddress = "api/Clinic/TestTransferPanelView";
+        private const string editTestTransferAddress = "api/Clinic/TestTransferPanel";
+        private const string viewTestTransferAddress = "api/Clinic/TestTransferPanelView";
 
         /// <summary>
         /// nationalCode must not be null, because ToString is called on it. Returns null if the
@@ -27,7 +27,7 @@ namespace Clinic.Presentation.Data
 
             };
 
-            var result = await HttpRequestManager.Get<List<string>>(viewCityAddress, model, cancellationToken, String.Empty, false);
+            var result = await HttpRequestManager.Get<List<string>>(viewTestTransferAddress, model, cancellationToken, String.Empty, false);
 
             if (result == null)
             {

@@ -153,8 +153,6 @@ namespace Clinic.Presentation.Data
         {
             List<QueryParameter> queryParameters = new();
 
-            queryParameters = new List<QueryParameter>();
-
             queryParameters.Add(
                     new QueryParameter("id", id.ToString()
                     ));
@@ -162,8 +160,7 @@ namespace Clinic.Presentation.Data
             var result = await HttpRequestManager.Get<VisitTimeDTO>(editVisitTimeAddress, queryParameters, cancellationToken);
             // Throws NullReferenceException if the request manager returns null, because nothing
             // checks result first.
-            var test = result.Result;
-            return test;
+            return result.Result;
         }
 
         /// <summary>
