@@ -16,11 +16,11 @@ public class ContractDetailPage : Framework.Presentation.PWAComponents.Component
     [Parameter]
     public IEnumerable<CustomContractServiceDTO> GridSelectedItems
     {
-        get => girdSelectedItems;
-        set => girdSelectedItems = value;
+        get => gridSelectedItems;
+        set => gridSelectedItems = value;
     }
 
-    IEnumerable<CustomContractServiceDTO> girdSelectedItems = new List<CustomContractServiceDTO>();
+    IEnumerable<CustomContractServiceDTO> gridSelectedItems = new List<CustomContractServiceDTO>();
     List<Clinic.Application.DTO.Edit.BloodType.ContractServiceDTO> OldContractServices = new List<Clinic.Application.DTO.Edit.BloodType.ContractServiceDTO>();
     List<CustomContractServiceDTO> CustomContractServiceList = new List<CustomContractServiceDTO>();
     public override string GetPageTitle()
@@ -34,8 +34,8 @@ public class ContractDetailPage : Framework.Presentation.PWAComponents.Component
     public override async Task GetData(List<object> rows, CancellationToken cancellationToken)
     {
         var row = rows[0] as Clinic.Application.DTO.View.Contract.GetAllContractViewDTO;
-        var service = await (new Clinic.Presentation.Data.ContractManager()).Get(row.Id, default);
-        this.CurrentEntity = service;
+        var contract = await (new Clinic.Presentation.Data.ContractManager()).Get(row.Id, default);
+        this.CurrentEntity = contract;
         // Keeps the stored service rows, so ReadItems can copy their prices onto the full service
         // list once that list is built.
         OldContractServices = this.CurrentEntity.ContractServices.ToList();

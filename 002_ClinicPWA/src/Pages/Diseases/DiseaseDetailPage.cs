@@ -10,11 +10,11 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using DiseaseDTO = Clinic.Application.DTO.View.Disease.GetAllDiseaseViewDTO;
-using EditiseaseDTO = Clinic.Application.DTO.Edit.BloodType.DiseaseDTO;
+using EditDiseaseDTO = Clinic.Application.DTO.Edit.BloodType.DiseaseDTO;
 
 namespace Clinic.PWA.Pages.Diseases;
 
-public partial class DiseaseDetailPage : BaseEditableDetailComponent<DiseaseDTO, EditiseaseDTO>
+public partial class DiseaseDetailPage : BaseEditableDetailComponent<DiseaseDTO, EditDiseaseDTO>
 {
 
     #region Constructors

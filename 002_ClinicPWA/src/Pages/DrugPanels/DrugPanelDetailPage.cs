@@ -148,14 +148,14 @@ namespace Clinic.PWA.Pages.DrugPanels
         public bool CheckBoxOnlySelection { get; set; } = true;
         public string CheckboxId { get; set; } = "checkboxOnlySelection";
 
-        private IEnumerable<DrugViewDTO> girdSelectedItems = new List<DrugViewDTO>();
+        private IEnumerable<DrugViewDTO> gridSelectedItems = new List<DrugViewDTO>();
         [Parameter]
         public IEnumerable<DrugViewDTO> GridSelectedItems
         {
             // The field and the property share one backing list, so setting either one changes
             // both.
-            get => girdSelectedItems;
-            set => girdSelectedItems = value;
+            get => gridSelectedItems;
+            set => gridSelectedItems = value;
         }
 
         #region PageHelper

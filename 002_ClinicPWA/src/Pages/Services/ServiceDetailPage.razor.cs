@@ -22,9 +22,9 @@ namespace Clinic.PWA.Pages.Services
         public override async Task GetData(List<object> rows, CancellationToken cancellationToken)
         {
             // Only the first selected row is used. It must be a GetAllServiceViewDTO, otherwise
-            // row1 is null and reading Id throws.
-            GetAllServiceViewDTO row1 = rows[0] as GetAllServiceViewDTO;
-            var data = await new ServiceManager().Get(row1.Id);
+            // row is null and reading Id throws.
+            GetAllServiceViewDTO row = rows[0] as GetAllServiceViewDTO;
+            var data = await new ServiceManager().Get(row.Id);
             CurrentEntity = data;
             // The form is refreshed so its fields show the newly loaded entity, then the component
             // re-renders.

@@ -40,7 +40,7 @@ public partial class TestPanelDetailPage : BaseEditableDetailComponent<GetAllTes
     
     
     private bool dataLoaded = false;
-    private IEnumerable<TestViewDTO> girdSelectedItems = new List<TestViewDTO>();
+    private IEnumerable<TestViewDTO> gridSelectedItems = new List<TestViewDTO>();
 
     
 
@@ -167,8 +167,8 @@ public partial class TestPanelDetailPage : BaseEditableDetailComponent<GetAllTes
     [Parameter]
     public IEnumerable<TestViewDTO> GridSelectedItems
     {
-        get => girdSelectedItems;
-        set => girdSelectedItems = value;
+        get => gridSelectedItems;
+        set => gridSelectedItems = value;
     }
     
     

@@ -14,7 +14,7 @@ namespace Clinic.PWA.Pages.TestTransfer;
 public partial class GetTestsListPage : BaseListComponent<Files>
 {
     public string NationalCode;
-    bool selectVisitVisible;
+    bool pdfWindowVisible;
 
     public override string GetPageTitle()
     {
@@ -154,7 +154,7 @@ public partial class GetTestsListPage : BaseListComponent<Files>
         {
             this.ShowOverlay();
             await GetFile(fileName);
-            selectVisitVisible = true;
+            pdfWindowVisible = true;
             this.StateHasChanged();
         }
         catch (Exception)

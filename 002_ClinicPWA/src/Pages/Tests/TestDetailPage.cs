@@ -26,8 +26,7 @@ namespace Clinic.PWA.Pages.Tests
             // Only the first selected row is used. If rows[0] is not a GetAllTestViewDTO, the cast
             // yields null and reading Id throws.
             Clinic.Application.DTO.View.Test.GetAllTestViewDTO ListItem = rows[0] as Clinic.Application.DTO.View.Test.GetAllTestViewDTO;
-            TestDTO _ViewData = await new TestManager().Get(ListItem.Id);
-            CurrentEntity = _ViewData;
+            CurrentEntity = await new TestManager().Get(ListItem.Id);
 
             // The form is refreshed because its model instance was just replaced. Without this it
             // could keep showing the previous entity's values.

@@ -28,10 +28,10 @@ namespace Clinic.PWA.Pages.Visits
             Large
         }
 
-        [ParameterAttribute]
+        [Parameter]
         public string WindowLargeWidth { get; set; } = "60%";
 
-        [ParameterAttribute]
+        [Parameter]
         public string WindowSmalWidth { get; set; } = "100%";
 
         private VisitModel visitModel = new();
@@ -288,42 +288,42 @@ namespace Clinic.PWA.Pages.Visits
             }
         }
 
-        public DefaultWindowsSizes WindowSize1 { get; set; }
+        public DefaultWindowsSizes PatientWindowSize { get; set; }
 
-        public void SmallMediaQueryChange1(bool matchesMediaQuery)
+        public void PatientWindowSmallMediaQueryChange(bool matchesMediaQuery)
         {
             if (matchesMediaQuery)
             {
-                WindowSize1 = DefaultWindowsSizes.Small;
-                UpdateFormLayout1();
+                PatientWindowSize = DefaultWindowsSizes.Small;
+                UpdatePatientWindowLayout();
             }
         }
 
         /// <summary>
         /// Only the Large size uses WindowLargeWidth; both Small and Medium use the full width.
         /// </summary>
-        public void UpdateFormLayout1() => WindowWidth = WindowSize1 == DefaultWindowsSizes.Large ? WindowLargeWidth : WindowSmalWidth;
+        public void UpdatePatientWindowLayout() => WindowWidth = PatientWindowSize == DefaultWindowsSizes.Large ? WindowLargeWidth : WindowSmalWidth;
 
-        public void MediumMediaQueryChange1(bool matchesMediaQuery)
+        public void PatientWindowMediumMediaQueryChange(bool matchesMediaQuery)
         {
             if (matchesMediaQuery)
             {
-                WindowSize1 = DefaultWindowsSizes.Medium;
-                UpdateFormLayout1();
+                PatientWindowSize = DefaultWindowsSizes.Medium;
+                UpdatePatientWindowLayout();
             }
         }
 
-        public void LargeMediaQueryChange1(bool matchesMediaQuery)
+        public void PatientWindowLargeMediaQueryChange(bool matchesMediaQuery)
         {
             if (matchesMediaQuery)
             {
-                WindowSize1 = DefaultWindowsSizes.Large;
-                UpdateFormLayout1();
+                PatientWindowSize = DefaultWindowsSizes.Large;
+                UpdatePatientWindowLayout();
             }
         }
 
         public string windowWidth = "60%";
-        [ParameterAttribute] 
+        [Parameter] 
         public string WindowWidth
         {
             get
