@@ -54,7 +54,6 @@ namespace Clinic.PWA.Pages.Country
 			// Starts with an empty entity so the form has a non-null model before any record is
 			// loaded.
 			CurrentEntity = new CountryDTO();
-			var state = FormState;
 
 
 		}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Clinic.Application.DTO.Edit.BloodType;
@@ -16,7 +15,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Newtonsoft.Json;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using Telerik.SvgIcons;
@@ -173,15 +171,10 @@ namespace Clinic.PWA.Pages.DrugPanels
         {
             // An empty entity is set so the form has a non-null model before any data is loaded.
             CurrentEntity = new DrugPanelDTO();
-            var formState = this.FormState;
         }
 
         public async override Task<object> SaveData(CancellationToken cancellationToken)
         {
-            // The entity is wrapped under a "model" property and serialised as UTF-8 JSON.
-            var serilizedModel = JsonConvert.SerializeObject(new { model = CurrentEntity });
-            StringContent httpContent = new StringContent(serilizedModel, System.Text.Encoding.UTF8, "application/json");
-
             DrugPanelManager manager = new DrugPanelManager();
 
             List<long> NewDiseaseIds = new List<long>();

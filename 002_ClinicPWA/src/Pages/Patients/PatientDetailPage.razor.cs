@@ -62,8 +62,6 @@ public partial class PatientDetailPage : BaseEditableDetailComponent<GetAllPatie
     {
         CurrentEntity = new();
 
-        var state = FormState;
-
         // Gender is a bool, with true for male and false for female.
         GenderDropDownData = new List<Gender>
         {

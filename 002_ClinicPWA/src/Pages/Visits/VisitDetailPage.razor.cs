@@ -123,8 +123,8 @@ namespace Clinic.PWA.Pages.Visits
 
             // A null TimeStart or TimeEnd makes the sum null, so the header shows no time for that
             // bound.
-            selectedTimeFrom = currentDate + (CurrentEntity.TimeStart != null ? CurrentEntity.TimeStart : null);
-            selectedTimeTo = currentDate + (CurrentEntity.TimeEnd != null ? CurrentEntity.TimeEnd : null);
+            selectedTimeFrom = currentDate + CurrentEntity.TimeStart;
+            selectedTimeTo = currentDate + CurrentEntity.TimeEnd;
             
             MainTelerikForm.Refresh();
 
@@ -209,14 +209,12 @@ namespace Clinic.PWA.Pages.Visits
             }
 
             CurrentEntity = new VisitTimeDTO();
-            var formState = FormState;
 
           
         }
 
         public override async Task<object> SaveData(CancellationToken cancellationToken)
         {
-            var formState = FormState;
             var visitManager = new  VisitManager();
 
 
