@@ -193,7 +193,7 @@ public class ContractDetailPage : Framework.Presentation.PWAComponents.Component
         builder.AddAttribute(7, "class", "MainContainer auto");
 
         builder.OpenComponent<Telerik.Blazor.Components.TelerikForm>(8);
-        builder.AddComponentParameter(9, "Model", (object)CurrentEntity);
+        builder.AddComponentParameter(9, "Model", CurrentEntity);
         builder.AddComponentParameter(10, "Columns", FormLayoutColumnsCount);
         builder.AddComponentParameter(11, "ColumnSpacing", "40px");
         builder.AddComponentParameter(12, "FormValidation", (RenderFragment)(validationBuilder =>

@@ -70,19 +70,19 @@ namespace Clinic.PWA.Pages.Contracts
             builder.AddComponentParameter(1, "SelectionMode", GridSelectionMode.Single);
             // The grid loads no data itself; every page, sort or search change calls ReadItems,
             // which in turn reaches GetData.
-            builder.AddComponentParameter(2, "OnRead", EventCallback.Factory.Create<GridReadEventArgs>(this, new Func<GridReadEventArgs, Task>(ReadItems)));
-            builder.AddComponentParameter(3, "OnRowDoubleClick", EventCallback.Factory.Create<GridRowClickEventArgs>(this, new Action<GridRowClickEventArgs>(OnRowDoubleClickHandler)));
+            builder.AddComponentParameter(2, "OnRead", EventCallback.Factory.Create<GridReadEventArgs>(this, ReadItems));
+            builder.AddComponentParameter(3, "OnRowDoubleClick", EventCallback.Factory.Create<GridRowClickEventArgs>(this, OnRowDoubleClickHandler));
             builder.AddComponentParameter(4, "Pageable", true);
             builder.AddComponentParameter(5, "PageSize", OldListState.PageSize);
             builder.AddComponentParameter(6, "Sortable", true);
             builder.AddComponentParameter(7, "SelectedItems", SelectedItems);
             // The selection is copied back into SelectedItems so that commands such as edit act on
             // the row chosen in the grid.
-            builder.AddComponentParameter(8, "SelectedItemsChanged", EventCallback.Factory.Create<IEnumerable<GetAllContractViewDTO>>(this, new Action<IEnumerable<GetAllContractViewDTO>>(value => { SelectedItems = value; })));
+            builder.AddComponentParameter(8, "SelectedItemsChanged", EventCallback.Factory.Create<IEnumerable<GetAllContractViewDTO>>(this, value => { SelectedItems = value; }));
             // Page and PageSize are read from OldListState and PageChanged writes back to it, so
             // the list reopens on the page the user left.
             builder.AddComponentParameter(9, "Page", OldListState.CurrentPage);
-            builder.AddComponentParameter(10, "PageChanged", EventCallback.Factory.Create<int>(this, new Action<int>(value => { OldListState.CurrentPage = value; })));
+            builder.AddComponentParameter(10, "PageChanged", EventCallback.Factory.Create<int>(this, value => { OldListState.CurrentPage = value; }));
             builder.AddAttribute(11, "GridToolBarTemplate", (RenderFragment)(toolbar =>
             {
                 toolbar.AddMarkupContent(12, "<span class=\"k-toolbar-spacer\"></span>");

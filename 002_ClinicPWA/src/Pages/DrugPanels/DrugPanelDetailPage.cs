@@ -274,7 +274,7 @@ namespace Clinic.PWA.Pages.DrugPanels
             builder.AddAttribute(7, "class", "MainContainer auto");
 
             builder.OpenComponent<TelerikForm>(8);
-            builder.AddAttribute(9, "Model", (object)CurrentEntity);
+            builder.AddAttribute(9, "Model", CurrentEntity);
             builder.AddAttribute(10, "Columns", FormLayoutColumnsCount);
             builder.AddAttribute(11, "ColumnSpacing", "40px");
             builder.AddAttribute(12, "FormValidation", (RenderFragment)(validation =>
@@ -348,13 +348,13 @@ namespace Clinic.PWA.Pages.DrugPanels
                     {
                         toolbar.OpenComponent<GridCommandButton>(57);
                         toolbar.AddAttribute(58, "Command", "Add");
-                        toolbar.AddAttribute(59, "Icon", (object)SvgIcon.Plus);
+                        toolbar.AddAttribute(59, "Icon", SvgIcon.Plus);
                         toolbar.AddAttribute(60, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, DrugsCreateHandler));
                         toolbar.AddAttribute(61, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(62, "اضافه کردن دارو")));
                         toolbar.CloseComponent();
                         toolbar.OpenComponent<GridCommandButton>(64);
                         toolbar.AddAttribute(65, "Command", "Add");
-                        toolbar.AddAttribute(66, "Icon", (object)SvgIcon.Minus);
+                        toolbar.AddAttribute(66, "Icon", SvgIcon.Minus);
                         toolbar.AddAttribute(67, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, DrugsDeleteHandler));
                         toolbar.AddAttribute(68, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(69, "حذف دارو")));
                         toolbar.CloseComponent();
@@ -391,13 +391,13 @@ namespace Clinic.PWA.Pages.DrugPanels
                     {
                         toolbar.OpenComponent<GridCommandButton>(89);
                         toolbar.AddAttribute(90, "Command", "Add");
-                        toolbar.AddAttribute(91, "Icon", (object)SvgIcon.Plus);
+                        toolbar.AddAttribute(91, "Icon", SvgIcon.Plus);
                         toolbar.AddAttribute(92, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, DiseasesCreateHandler));
                         toolbar.AddAttribute(93, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(94, "اضافه کردن بیماری")));
                         toolbar.CloseComponent();
                         toolbar.OpenComponent<GridCommandButton>(96);
                         toolbar.AddAttribute(97, "Command", "Add");
-                        toolbar.AddAttribute(98, "Icon", (object)SvgIcon.Minus);
+                        toolbar.AddAttribute(98, "Icon", SvgIcon.Minus);
                         toolbar.AddAttribute(99, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, DiseasesDeleteHandler));
                         toolbar.AddAttribute(100, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(101, "حذف بیماری")));
                         toolbar.CloseComponent();

@@ -81,13 +81,13 @@ namespace Clinic.PWA.Pages.Drugs
             // which the form below reads for its column layout.
             builder.OpenComponent<MediaQueryComponent>(0);
             builder.AddComponentParameter(1, "OnVeryLargeMediaQueryChange",
-                EventCallback.Factory.Create<bool>(this, new System.Action<bool>(VeryLargeMediaQueryChange)));
+                EventCallback.Factory.Create<bool>(this, VeryLargeMediaQueryChange));
             builder.AddComponentParameter(2, "OnLargeMediaQueryChange",
-                EventCallback.Factory.Create<bool>(this, new System.Action<bool>(LargeMediaQueryChange)));
+                EventCallback.Factory.Create<bool>(this, LargeMediaQueryChange));
             builder.AddComponentParameter(3, "OnMediumMediaQueryChange",
-                EventCallback.Factory.Create<bool>(this, new System.Action<bool>(MediumMediaQueryChange)));
+                EventCallback.Factory.Create<bool>(this, MediumMediaQueryChange));
             builder.AddComponentParameter(4, "OnSmallMediaQueryChange",
-                EventCallback.Factory.Create<bool>(this, new System.Action<bool>(SmallMediaQueryChange)));
+                EventCallback.Factory.Create<bool>(this, SmallMediaQueryChange));
             builder.CloseComponent();
             builder.AddMarkupContent(5, "\r\n\r\n");
             builder.OpenElement(6, "div");
@@ -95,7 +95,7 @@ namespace Clinic.PWA.Pages.Drugs
             builder.OpenComponent<TelerikForm>(8);
             // The form binds to CurrentEntity; after replacing it, MainTelerikForm.Refresh is
             // needed to re-bind.
-            builder.AddComponentParameter(9, "Model", (object)CurrentEntity);
+            builder.AddComponentParameter(9, "Model", CurrentEntity);
             builder.AddComponentParameter(10, "Columns", FormLayoutColumnsCount);
             builder.AddComponentParameter(11, "ColumnSpacing", "40px");
             builder.AddAttribute(12, "FormValidation", (RenderFragment)(validationBuilder =>

@@ -73,9 +73,9 @@ namespace Clinic.PWA.Pages.Patients
             builder.OpenComponent<FenvitorGrid<GetAllPatientViewDTO>>(0);
             builder.AddComponentParameter(1, "SelectionMode", GridSelectionMode.Single);
             builder.AddComponentParameter(2, "OnRead",
-                EventCallback.Factory.Create<GridReadEventArgs>(this, new System.Func<GridReadEventArgs, Task>(ReadItems)));
+                EventCallback.Factory.Create<GridReadEventArgs>(this, ReadItems));
             builder.AddComponentParameter(3, "OnRowDoubleClick",
-                EventCallback.Factory.Create<GridRowClickEventArgs>(this, new System.Action<GridRowClickEventArgs>(OnRowDoubleClickHandler)));
+                EventCallback.Factory.Create<GridRowClickEventArgs>(this, OnRowDoubleClickHandler));
             builder.AddComponentParameter(4, "Pageable", true);
             // Page size and current page come from OldListState, so a reopened list resumes where
             // it was left.
@@ -84,10 +84,10 @@ namespace Clinic.PWA.Pages.Patients
             builder.AddComponentParameter(7, "SelectedItems", SelectedItems);
             builder.AddComponentParameter(8, "SelectedItemsChanged",
                 EventCallback.Factory.Create<IEnumerable<GetAllPatientViewDTO>>(this,
-                    new System.Action<IEnumerable<GetAllPatientViewDTO>>(value => SelectedItems = value)));
+                    value => SelectedItems = value));
             builder.AddComponentParameter(9, "Page", OldListState.CurrentPage);
             builder.AddComponentParameter(10, "PageChanged",
-                EventCallback.Factory.Create<int>(this, new System.Action<int>(value => OldListState.CurrentPage = value)));
+                EventCallback.Factory.Create<int>(this, value => OldListState.CurrentPage = value));
             builder.AddAttribute(11, "GridToolBarTemplate", (RenderFragment)(toolbarBuilder =>
             {
                 toolbarBuilder.AddMarkupContent(12, "<span class=\"k-toolbar-spacer\"></span>\r\n        ");

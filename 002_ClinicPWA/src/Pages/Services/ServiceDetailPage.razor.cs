@@ -5,7 +5,6 @@ using Clinic.Application.DTO.View.Specialty;
 using Clinic.Presentation.Data;
 
 using Framework.Common;
-using Framework.Presentation.PWAComponents.Command;
 using Framework.Presentation.PWAComponents.Components.Detail;
 
 
@@ -63,7 +62,7 @@ namespace Clinic.PWA.Pages.Services
 
         public override void RegisterCommands()
         {
-            RegisterCommand((BaseCommand)DeleteCommand, "{DADF9BA8-AA28-423E-B0CC-89BA6A666346}");
+            RegisterCommand(DeleteCommand, "{DADF9BA8-AA28-423E-B0CC-89BA6A666346}");
             base.RegisterCommands();
         }
     }

@@ -56,30 +56,30 @@ namespace Clinic.PWA.Pages.Services
             __builder.AddComponentParameter(1, "SelectionMode", Telerik.Blazor.GridSelectionMode.Single);
             // With OnRead, the grid fetches each page, sort and search through ReadItems rather
             // than holding all rows.
-            __builder.AddComponentParameter(2, "OnRead", (Microsoft.AspNetCore.Components.EventCallback<Telerik.Blazor.Components.GridReadEventArgs>)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Telerik.Blazor.Components.GridReadEventArgs>(((global::Microsoft.AspNetCore.Components.ComponentBase)this), ReadItems)));
-            __builder.AddComponentParameter(3, "OnRowDoubleClick", (Microsoft.AspNetCore.Components.EventCallback<Telerik.Blazor.Components.GridRowClickEventArgs>)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Telerik.Blazor.Components.GridRowClickEventArgs>(((global::Microsoft.AspNetCore.Components.ComponentBase)this), OnRowDoubleClickHandler)));
+            __builder.AddComponentParameter(2, "OnRead", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Telerik.Blazor.Components.GridReadEventArgs>(this, ReadItems));
+            __builder.AddComponentParameter(3, "OnRowDoubleClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Telerik.Blazor.Components.GridRowClickEventArgs>(this, OnRowDoubleClickHandler));
 
             __builder.AddComponentParameter(4, "Pageable", true);
 
             // Page size also comes from OldListState and has no change callback, so it stays as
             // stored.
-            __builder.AddComponentParameter(5, "PageSize", (int)(OldListState.PageSize));
+            __builder.AddComponentParameter(5, "PageSize", OldListState.PageSize);
 
             __builder.AddComponentParameter(6, "Sortable", true);
 
-            __builder.AddComponentParameter(7, "SelectedItems", (System.Collections.Generic.IEnumerable<Clinic.Application.DTO.View.Service.GetAllServiceViewDTO>)(SelectedItems));
+            __builder.AddComponentParameter(7, "SelectedItems", SelectedItems);
 
             // Two-way binding of the selection. With single selection mode, it holds at most one
             // service.
-            __builder.AddComponentParameter(8, "SelectedItemsChanged", (Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.IEnumerable<Clinic.Application.DTO.View.Service.GetAllServiceViewDTO>>)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.IEnumerable<Clinic.Application.DTO.View.Service.GetAllServiceViewDTO>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => SelectedItems = __value, SelectedItems))));
+            __builder.AddComponentParameter(8, "SelectedItemsChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.IEnumerable<Clinic.Application.DTO.View.Service.GetAllServiceViewDTO>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => SelectedItems = __value, SelectedItems)));
 
             // The starting page comes from OldListState, so returning to the list reopens the page
             // the user left.
-            __builder.AddComponentParameter(9, "Page", (int)(OldListState.CurrentPage));
+            __builder.AddComponentParameter(9, "Page", OldListState.CurrentPage);
 
             // This writes each page change back to OldListState.CurrentPage, which keeps the
             // restored page current.
-            __builder.AddComponentParameter(10, "PageChanged", (Microsoft.AspNetCore.Components.EventCallback<int>)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => OldListState.CurrentPage = __value, OldListState.CurrentPage))));
+            __builder.AddComponentParameter(10, "PageChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => OldListState.CurrentPage = __value, OldListState.CurrentPage)));
 
             __builder.AddAttribute(11, "GridToolBarTemplate", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
@@ -90,7 +90,7 @@ namespace Clinic.PWA.Pages.Services
                 __builder2.AddComponentParameter(15, "Width", "250px");
                 // The search runs only after typing pauses for 1000 ms, so each keystroke does not
                 // trigger a read.
-                __builder2.AddComponentParameter(16, "DebounceDelay", (int)(1000));
+                __builder2.AddComponentParameter(16, "DebounceDelay", 1000);
                 __builder2.CloseComponent();
             }));
             __builder.AddAttribute(17, "GridColumns", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>

@@ -4,7 +4,6 @@ using Clinic.Presentation.Data;
 
 
 using Framework.Common;
-using Framework.Presentation.PWAComponents.Command;
 using Framework.Presentation.PWAComponents.Components;
 
 using Telerik.Blazor.Components;
@@ -39,8 +38,8 @@ namespace Clinic.PWA.Pages.Specialties
         public override void RegisterCommands()
         {
             // Both commands are registered before base.RegisterCommands runs.
-            RegisterCommand((BaseCommand)NewCommand, "{6054FAFF-6B8D-4E3F-A1FD-DB8ECF1C65E8}");
-            RegisterCommand((BaseCommand)EditCommand, "{FA464D12-0EB7-4C19-BCB4-A18F46903C19}");
+            RegisterCommand(NewCommand, "{6054FAFF-6B8D-4E3F-A1FD-DB8ECF1C65E8}");
+            RegisterCommand(EditCommand, "{FA464D12-0EB7-4C19-BCB4-A18F46903C19}");
             base.RegisterCommands();
         }
 

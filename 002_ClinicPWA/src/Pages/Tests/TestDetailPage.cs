@@ -87,7 +87,7 @@ namespace Clinic.PWA.Pages.Tests
             builder.OpenElement(6, "div");
             builder.AddAttribute(7, "class", "MainContainer auto");
             builder.OpenComponent<TelerikForm>(8);
-            builder.AddComponentParameter(9, "Model", (object)CurrentEntity);
+            builder.AddComponentParameter(9, "Model", CurrentEntity);
             builder.AddComponentParameter(10, "Columns", FormLayoutColumnsCount);
             builder.AddComponentParameter(11, "ColumnSpacing", "40px");
             // Validation comes from data-annotation attributes on TestDTO.
