@@ -43,6 +43,21 @@ public class VisitTimesPageTests : PageTest
         cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll("a.dayItem"), a => a.TextContent.StartsWith("06:12")), TimeSpan.FromSeconds(5));
     }
 
+    // 1405/02/31 has no Gregorian twin (February 31): the next slot is still proposed on that day.
+    [Fact]
+    public void Plus_on_a_Persian_day_with_no_Gregorian_twin_proposes_the_next_slot()
+    {
+        var cut = Open("Clinic/VisitTimes");
+        var page = cut.FindComponent<VisitTimeListPage>();
+        cut.InvokeAsync(() => (page.Instance.SelectedYear, page.Instance.SelectedMonth) = (1405, 2));
+        cut.WaitForAssertion(() => Assert.Equal(31, cut.FindAll(".day").Count), TimeSpan.FromSeconds(5));
+        On(cut, ".day:last-child .addDayItem", "+", e => e.Click());
+        SaveTimes(cut, "0900", "0930");
+        On(cut, ".day:last-child a.dayItem", "09:00 تا 09:30", e => { });
+        On(cut, ".day:last-child .addDayItem", "+", e => e.Click());
+        cut.WaitForAssertion(() => Assert.Equal(new[] { "09:30:00", "10:00:00" }, cut.FindAll(".k-window input.k-maskedtextbox").Select(i => i.GetAttribute("value"))), TimeSpan.FromSeconds(5));
+    }
+
     // Persian dates: a card per day of the chosen month, leap Esfand included.
     [Fact]
     public void Day_cards_follow_the_length_of_the_Persian_month()

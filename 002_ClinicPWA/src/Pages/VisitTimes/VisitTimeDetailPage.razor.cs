@@ -55,7 +55,7 @@ namespace Clinic.PWA.Pages.VisitTimes
                 {
 
                     var firstItem = allData.First();
-                    DateTime date = new DateTime(ParentDayObject.Year, ParentDayObject.Month, ParentDayObject.Day);
+                    DateTime date = ParentDayObject.Date;
                     selectedTimeFromS = firstItem.TimeEnd.ToString();
                     // End suggestion = latest TimeEnd plus the length of that latest slot; e.g. last
                     // slot 09:00–09:30 gives 09:30–10:00 as the new range.
@@ -85,7 +85,7 @@ namespace Clinic.PWA.Pages.VisitTimes
             {
 
                 var firstItem = allData.First();
-                DateTime date = new DateTime(ParentDayObject.Year, ParentDayObject.Month, ParentDayObject.Day);
+                DateTime date = ParentDayObject.Date;
                 selectedTimeFromS = firstItem.TimeEnd.ToString();
                 selectedTimeToS = (allData.Max(c => c.TimeEnd).Value + (firstItem.TimeEnd.Value - firstItem.TimeStart.Value)).ToString();
             }
